@@ -1,0 +1,38 @@
+using UnityEngine;
+using System.Collections;
+using System.Collections.Generic;
+
+[RequireComponent(typeof(ParticleSystem))]
+public class CFX_AutoDestructShuriken : MonoBehaviour
+{
+	public bool OnlyDeactivate;
+	
+	void OnEnable()
+	{
+		StartCoroutine("CheckIfAlive");
+	}
+
+	IEnumerator  CheckIfAlive ()
+	{
+		ParticleSystem ps = GetComponent<ParticleSystem>();
+		
+		while(ps != null)
+		{
+			yield return new WaitForSeconds(0.5f);
+			if(!ps.IsAlive(true))
+			{
+				if(OnlyDeactivate)
+				{
+					#if UNITY_3_5
+					this.gameObject.SetActive(false);
+					#else
+					gameObject.SetActive(false);
+					#endif
+				}
+				else
+					GameObject.Destroy(gameObject);
+				break;
+			}
+		}
+	}
+}

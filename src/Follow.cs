@@ -1,0 +1,68 @@
+using UnityEngine;
+
+public class Follow : MonoBehaviour
+{
+    public GameObject bullet;
+    public Transform pos1;
+    public Transform pos2;
+
+    private GameObject follow;
+    private float dis1;
+    private float dis2;
+
+    private Bullet bullet1;
+    Vector3 offset;
+    Vector3 pos;
+    Vector3 pos3;
+
+    private float dis;
+
+    float a;
+    private void Awake()
+    {
+        pos3 = transform.position;
+    }
+    private void Start()
+    {
+        pos3.y = bullet.transform.position.y;
+        transform.position = pos3;
+        offset = transform.position;
+        bullet1 = FindObjectOfType<Bullet>();
+        follow = GameObject.FindGameObjectWithTag("Follow");
+        a = 1;
+
+        
+    }
+    /// <summary>
+    /// Runs after movement. The camera keeps its starting x, and its height is the bullet's y plus
+    /// the offset's y.
+    /// </summary>
+    private void LateUpdate()
+    {
+        pos = new Vector3(0f, bullet.transform.position.y, 0);
+        transform.position = pos + offset;
+    }
+    private void Update()
+    {
+        print(pos3);
+        dis1 = Vector2.Distance(follow.transform.position, pos1.position);
+        dis2 = Vector2.Distance(follow.transform.position, pos2.position);
+
+        // a only flips when the x scale is exactly 1 or -1 and follow is nearer pos2.
+        if (dis1 > dis2)
+        {
+            if (bullet.transform.localScale.x == 1)
+            {
+                a = -1;
+            }
+            if (bullet.transform.localScale.x == -1)
+            {
+                a = 1;
+            }
+        }
+
+        // Scaling by (1, 1) leaves (a, 1) unchanged, so this sets x scale to a and y to 1.
+        bullet.transform.localScale = Vector2.Scale(new Vector2(a, 1), new Vector2(1, 1));
+
+    }
+}

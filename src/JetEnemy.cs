@@ -1,0 +1,98 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class JetEnemy : MonoBehaviour
+{
+    public GameObject smoke, boom;
+    public Sprite jetEnemyDie, jetEnemyInvisibility, jetEnemyRevival;
+    public Transform point1;
+    Vector3 offset;
+    Rigidbody2D rb;
+    float speed, timer, a;
+    int b = -1, c;
+    bool check = true;
+    CuuTro cuuTro;
+    CircleCollider2D circleCol;
+
+
+    // Start is called before the first frame update
+    void Start()
+    {
+        rb = GetComponent<Rigidbody2D>();
+        circleCol = GetComponent<CircleCollider2D>();
+        cuuTro = FindObjectOfType<CuuTro>();
+        speed = 5;
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+        // b is horizontal direction, c vertical; normalizing keeps speed at 5 even while diving
+        // with c = -5.
+        offset.Set(b, c, 0);
+        offset = offset.normalized * speed * Time.deltaTime;
+        rb.MovePosition(transform.position + offset);
+        if (!check)
+        {
+            timer += Time.deltaTime;
+        }
+        // Reset runs on each frame in this 0.1 s window, then check stays false so the timer keeps
+        // running past it.
+        if (timer >= 0.2f && timer <= 0.3f)
+        {
+            // Returns to the spawn point flying left, kinematic again and untouchable until the
+            // next crash.
+            transform.position = point1.position;
+            b = -1;
+            c = 0;
+            rb.isKinematic = true;
+            boom.SetActive(false);
+            cuuTro.timer = 0;
+            circleCol.enabled = false;
+            smoke.SetActive(false);
+            gameObject.GetComponent<SpriteRenderer>().sprite = jetEnemyRevival;
+        }
+        // Flips the sprite to face the travel direction given by b.
+        transform.localScale = Vector2.Scale(new Vector2(b * -1, 1), new Vector2(1, 1));
+    }
+    void OnTriggerStay2D(Collider2D col)
+    {
+        // Reaching either edge hides the jet, reverses b for the next pass and restarts CuuTro's 2
+        // s respawn timer.
+        if (col.gameObject.tag == "DestroyPlane")
+        {
+            gameObject.SetActive(false);
+            b = 1;
+            cuuTro.timer = 0;
+        }
+        if (col.gameObject.tag == "ZenPlane")
+        {
+            gameObject.SetActive(false);
+            b = -1;
+            cuuTro.timer = 0;
+        }
+        // While a bullet overlaps, the jet turns dynamic and dives at c = -5 with smoke.
+        if (col.gameObject.tag == "Bullet")
+        {
+            gameObject.GetComponent<SpriteRenderer>().sprite = jetEnemyDie;
+            rb.isKinematic = false;
+            c = -5;
+            smoke.SetActive(true);
+        }
+    }
+    void OnTriggerEnter2D(Collider2D col)
+    {
+        if (col.gameObject.tag == "Platform")
+        {
+            // Hitting ground stops the dive, shows the blast with its collider on, and starts the
+            // reset timer.
+            c = 0;
+            boom.SetActive(true);
+            circleCol.enabled = true;
+            check = false;
+            gameObject.GetComponent<SpriteRenderer>().sprite = jetEnemyInvisibility;
+            timer = 0;
+        }
+
+    }
+}
