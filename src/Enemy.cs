@@ -117,7 +117,7 @@ public class Enemy : MonoBehaviour {
             dem++;
         }
 
-        if ((UI_Home.currentLever_Jet == 20) && currentHealth <= 0 && dem == 1)
+        if ((UI_Home.currentLever_Jet == 10) && currentHealth <= 0 && dem == 1)
         {
             dem++;
             uiManager.demEnemy -= 1;

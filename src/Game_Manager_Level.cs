@@ -110,7 +110,8 @@ public class Game_Manager_Level : MonoBehaviour {
         if (UI_Home.music_On == -1 && !player_Shoot.playerDie) {
             audi_Game.enabled = false;
         }
-        if(UI_Home.music_On == 1 && !you_Win)
+        // Once the game is lost (isShowAds) the music stays off, as it does after a win.
+        if(UI_Home.music_On == 1 && !you_Win && !isShowAds)
         {
             audi_Game.enabled = true;
         }
