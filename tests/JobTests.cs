@@ -481,7 +481,9 @@ public class JobTests : SceneTest
         Assert.True(burst == null);
         Assert.False(kept == null || kept.activeSelf);
 
-        typeof(CFX_InspectorHelp).GetMethod("Unlock", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(help, null);
+        foreach (var method in typeof(CFX_InspectorHelp).GetMethods(System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance))
+            if ((method.GetCustomAttributes(typeof(ContextMenu), false) is ContextMenu[] menu) && menu.Length > 0 && menu[0].menuItem == "Unlock editing")
+                method.Invoke(help, null);   // the editor's menu entry
         Assert.False(help.Locked);
     }
 
