@@ -372,23 +372,25 @@ public class JobTests : SceneTest
         Assert.False(crate.activeSelf);
     }
 
-    [Fact]
-    public void Job13_ScreenFit()
+    [Theory]
+    [InlineData(1024, 768, 4, 8, 0.19f, 0.55f)]         // narrower than 16:10; a level with the larger graphic
+    [InlineData(1280, 800, 2, 800 / 4 / 30f, 0.13f, 0.75f)]
+    public void Job13_ScreenFit(int width, int height, int number, float size, float tall, float wide)
     {
-        Engine.SetScreen(1024, 768);
+        Engine.SetScreen(width, height);
         GameObject camera = Level.Part("Main Camera", null, 0, 0, "MainCamera");
         camera.AddComponent<Camera>();
         camera.AddComponent<ScaleCamera>();
-        UI_Home.currentLever_Basic = 4;
+        UI_Home.currentLever_Basic = number;
         Transform graphic = Level.Part("Graphic", null, 0, 0).transform;
         graphic.gameObject.AddComponent<ReSize>();
         Transform lowered = Level.Part("Lowered", null, 2, 3).transform;
         lowered.gameObject.AddComponent<SetPositonObject>();
         Engine.Frame();
 
-        Assert.Equal(8, camera.GetComponent<Camera>().orthographicSize, 3);
-        Assert.Equal(8 * 0.19f, graphic.localScale.y, 3);
-        Assert.Equal(8 * 0.19f * 1024 / 768 * 0.55f, graphic.localScale.x, 3);
+        Assert.Equal(size, camera.GetComponent<Camera>().orthographicSize, 3);
+        Assert.Equal(size * tall, graphic.localScale.y, 3);
+        Assert.Equal(size * tall * width / height * wide, graphic.localScale.x, 3);
         Assert.Equal(1.3f, lowered.position.y, 3);
     }
 

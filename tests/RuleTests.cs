@@ -221,21 +221,4 @@ public class RuleTests : SceneTest
         Win(level);
         Assert.Equal(2, level.ui.demEnemy);
     }
-
-    [Fact]
-    public void WideScreenAndOtherLevelsFitTheirOwnWay()
-    {
-        Engine.SetScreen(1280, 800);
-        GameObject camera = Level.Part("Main Camera", null, 0, 0, "MainCamera");
-        camera.AddComponent<Camera>();
-        camera.AddComponent<ScaleCamera>();
-        UI_Home.currentLever_Basic = 2;
-        Transform graphic = Level.Part("Graphic", null, 0, 0).transform;
-        graphic.gameObject.AddComponent<ReSize>();
-        Engine.Frame();
-        float size = 800 / 4 / 30f;
-        Assert.Equal(size, camera.GetComponent<Camera>().orthographicSize, 3);
-        Assert.Equal(size * 0.13f, graphic.localScale.y, 3);
-        Assert.Equal(size * 0.13f * 1280 / 800 * 0.75f, graphic.localScale.x, 3);
-    }
 }

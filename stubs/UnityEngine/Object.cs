@@ -99,7 +99,6 @@ namespace UnityEngine
                 components.Insert(0, t);
             }
             else components.Add(c);
-            if (Engine.running && activeInHierarchy) { c.live = true; c.Enable(); }
             return c;
         }
 
