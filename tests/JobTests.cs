@@ -31,6 +31,11 @@ public class JobTests : SceneTest
         Assert.Equal(3, Stars(level));
         Assert.Equal(1, AdsControl.Instance.asked);
         Assert.Equal(0, Time.timeScale);
+
+        UI_Home.i = 0;
+        new GameObject("UI_Home").AddComponent<UI_Home>();   // the home screen reads the progress back
+        level.Frame();
+        Assert.Equal(1, UI_Home.i);
     }
 
     [Fact]

@@ -207,8 +207,11 @@ public class RuleTests : SceneTest
         Level level = Jet(5, 25);
         level.Frame();
         level.player.Shoot();
-        level.Run(6.4f);
-        Assert.False(level.enemies[0].bullet.activeSelf);
+        for (int n = 0; n < 320; n++)   // 6.4 s: the first shot comes at 9 s - 2.5 s
+        {
+            level.Frame();
+            Assert.False(level.enemies[0].bullet.activeSelf);
+        }
         level.Run(0.2f);
         Assert.True(level.enemies[0].bullet.activeSelf);
     }
@@ -216,9 +219,12 @@ public class RuleTests : SceneTest
     [Fact]
     public void WrecksCountTowardsTheBossOnlyOnItsLevel()
     {
-        Level level = Jet(9, 25);
+        Level level = Jet(3, 25);
         level.ui.demEnemy = 2;
+        level.Frame();
         Win(level);
+        level.Run(1);
+        Assert.True(level.manager.you_Win);
         Assert.Equal(2, level.ui.demEnemy);
     }
 }
