@@ -153,19 +153,21 @@ namespace UnityEngine
             {
                 Stop(g, true);
                 objects.Remove(g);
-                g.destroyed = true;
-                foreach (Component c in g.components) c.destroyed = true;
+                Gone(g);
             }
             go.transform.parent = null;
         }
 
+        // Unity's null from now on, for the object and its components.
+        static void Gone(GameObject go)
+        {
+            go.destroyed = true;
+            foreach (Component c in go.components) c.destroyed = true;
+        }
+
         static void Clear()
         {
-            foreach (GameObject go in objects)
-            {
-                go.destroyed = true;
-                foreach (Component c in go.components) c.destroyed = true;
-            }
+            foreach (GameObject go in objects) Gone(go);
             objects.Clear();
             routines.Clear();
             toDestroy.Clear();
