@@ -33,8 +33,8 @@ public class Level
         return go;
     }
 
-    // The player's tank at x 0 facing right, two enemy tanks (Enemy1 at x 14, Enemy2 at x 20) facing
-    // left, all on the ground, whose top is y 0.
+    // The player's tank at x 0 facing right, its shell waiting at the barrel's mouth, two enemy tanks
+    // (Enemy1 at x 14, Enemy2 at x 20) facing left, all on the ground, whose top is y 0.
     public static Level Build(int shells)
     {
         var level = new Level();
@@ -44,7 +44,7 @@ public class Level
         tank.AddComponent<BoxCollider2D>();
         GameObject gun = Part("Gun", tank, 0, 0.3f);
         level.gun = gun.transform;
-        GameObject shell = Part("Bullet", null, 0, 0, "Bullet", false);
+        GameObject shell = Part("Bullet", null, 0, 0.8f, "Bullet", false);
         shell.AddComponent<RectTransform>();
         shell.AddComponent<Rigidbody2D>();
         shell.AddComponent<CircleCollider2D>().radius = 0.2f;

@@ -55,14 +55,14 @@ static class Program
 
         Console.WriteLine("next level: the panel's button");
         level.manager.Next_Level();
-        string from = Engine.scene;
-        for (int frame = 0; frame < 50 && Engine.scene == from; frame++)
+        // The load is done when the level's objects are gone (a replay of the last level reloads it).
+        for (int frame = 0; frame < 50 && level.player != null; frame++)
         {
             level.Frame();
             if (level.loadingScreen.backGround.activeSelf)
                 Console.WriteLine("loading " + LoadingScreen.levelToLoad + ": " + level.loadingScreen.numberLoad_text.text + ", bar " + level.loadingScreen.progressBar.GetComponent<UnityEngine.UI.Image>().fillAmount.ToString("0.0"));
         }
-        Console.WriteLine("scene loaded: " + Engine.scene);
+        Console.WriteLine(level.player == null ? "scene loaded: " + Engine.scene : "no scene loaded");
         return 0;
     }
 }

@@ -114,6 +114,7 @@ public class Bullet : MonoBehaviour
             bodyBullet.enabled = false;
             // Going kinematic holds the shell where it hit while the blast plays.
             rb.isKinematic = true;
+            rb.velocity = Vector2.zero;
 
             bom = true;
         }
@@ -124,6 +125,7 @@ public class Bullet : MonoBehaviour
 
             boom.SetActive(true);
             rb.isKinematic = true;
+            rb.velocity = Vector2.zero;
             bodyBullet.enabled = false;
 
             check = true;
@@ -158,6 +160,7 @@ public class Bullet : MonoBehaviour
             bom = false;
             boom.SetActive(true);
             rb.isKinematic = true;
+            rb.velocity = Vector2.zero;
 
             bodyBullet.enabled = false;
             bodyBullet.enabled = false;

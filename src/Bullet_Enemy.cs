@@ -165,6 +165,7 @@ public class Bullet_Enemy : MonoBehaviour {
             }
             boomHit.SetActive(true);
             rb.isKinematic = true;
+            rb.velocity = Vector2.zero;
             checkTimer = false;
         }
 
@@ -175,6 +176,7 @@ public class Bullet_Enemy : MonoBehaviour {
             bodyBullet.enabled = false;
             boomHit.SetActive(true);
             rb.isKinematic = true;
+            rb.velocity = Vector2.zero;
             if(!boomClip.isPlaying && UI_Home.sound_On == 1 && soundEfectIsOn)
             {
                 boomClip.Play();

@@ -27,6 +27,8 @@ public class Follow : MonoBehaviour
         pos3.y = bullet.transform.position.y;
         transform.position = pos3;
         offset = transform.position;
+        // The camera already stands at the bullet's height.
+        offset.y = 0;
         bullet1 = FindObjectOfType<Bullet>();
         follow = GameObject.FindGameObjectWithTag("Follow");
         a = 1;
@@ -34,8 +36,7 @@ public class Follow : MonoBehaviour
         
     }
     /// <summary>
-    /// Runs after movement. The camera keeps its starting x, and its height is the bullet's y plus
-    /// the offset's y.
+    /// Runs after movement. The camera keeps its starting x, and its height is the bullet's y.
     /// </summary>
     private void LateUpdate()
     {
@@ -48,8 +49,8 @@ public class Follow : MonoBehaviour
         dis1 = Vector2.Distance(follow.transform.position, pos1.position);
         dis2 = Vector2.Distance(follow.transform.position, pos2.position);
 
-        // a only flips when the x scale is exactly 1 or -1 and follow is nearer pos2.
-        if (dis1 > dis2)
+        // a flips once, when the x scale is exactly 1 or -1 and follow is nearer pos2.
+        if (dis1 > dis2 && a == 1)
         {
             if (bullet.transform.localScale.x == 1)
             {

@@ -203,8 +203,9 @@ public class Game_Manager_Level : MonoBehaviour {
                         PlayerPrefs.SetInt(UI_Home.currentLever_Basic.ToString(), count_Star);
                         Value_Coin = 100;
                     }
-                    // The replay branch always moves to the next level.
-                    UI_Home.currentLever_Basic = UI_Home.currentLever_Basic + 1;
+                    // The replay branch moves to the next level, up to level 10.
+                    if (UI_Home.currentLever_Basic < 10)
+                        UI_Home.currentLever_Basic = UI_Home.currentLever_Basic + 1;
                 }
             }
 
@@ -275,7 +276,8 @@ public class Game_Manager_Level : MonoBehaviour {
                         PlayerPrefs.SetInt("jet" + UI_Home.currentLever_Jet.ToString(), count_Star);
                         Value_Coin = 100;
                     }
-                    UI_Home.currentLever_Jet = UI_Home.currentLever_Jet + 1;
+                    if (UI_Home.currentLever_Jet < 10)
+                        UI_Home.currentLever_Jet = UI_Home.currentLever_Jet + 1;
                 }
             }
 

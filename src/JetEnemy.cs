@@ -36,10 +36,10 @@ public class JetEnemy : MonoBehaviour
         {
             timer += Time.deltaTime;
         }
-        // Reset runs on each frame in this 0.1 s window, then check stays false so the timer keeps
-        // running past it.
-        if (timer >= 0.2f && timer <= 0.3f)
+        // Reset runs once, 0.2 s after the crash; check stops the timer until the next crash.
+        if (!check && timer >= 0.2f)
         {
+            check = true;
             // Returns to the spawn point flying left, kinematic again and untouchable until the
             // next crash.
             transform.position = point1.position;

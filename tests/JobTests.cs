@@ -130,6 +130,12 @@ public class JobTests : SceneTest
 
         Assert.True(level.player.playerDie);
         Assert.Contains("Bullet_Enemy1 hit Player", met);
+        Vector3 hit = level.enemyShells[0].transform.position;
+        for (int n = 0; n < 50 && !met.Contains("Bullet_Enemy2 hit Ground"); n++) met.AddRange(level.Frame());
+        Vector3 ground = level.enemyShells[1].transform.position;
+        level.Run(0.5f);
+        Assert.Equal(hit, level.enemyShells[0].transform.position);   // each blast stays where its shell hit
+        Assert.Equal(ground, level.enemyShells[1].transform.position);
         int left = level.player.valueBullet;
         level.player.Shoot();
         Assert.Equal(left, level.player.valueBullet);
@@ -200,6 +206,15 @@ public class JobTests : SceneTest
         Assert.False(jet.activeSelf);
         level.Run(0.2f);
         Assert.True(jet.activeSelf);
+
+        Level.Meet(jet, level.shell.gameObject, "OnTriggerStay2D");
+        Level.Meet(jet, level.ground, "OnTriggerEnter2D");
+        level.Run(0.18f);
+        Time.timeScale = 7;   // one long frame, 0.14 s, past 0.2 s after the crash
+        level.Frame();
+        Time.timeScale = 1;
+        Assert.Equal(10, jet.transform.position.x, 0);
+        Assert.False(pilot.boom.activeSelf);
     }
 
     [Fact]
@@ -375,6 +390,7 @@ public class JobTests : SceneTest
         Assert.Equal(5, blast.GetComponent<CircleCollider2D>().radius);
         for (int n = 0; n < 5; n++) Engine.Frame();
         Assert.False(crate.activeSelf);
+        Assert.Equal(0.5f, blast.GetComponent<CircleCollider2D>().radius);
     }
 
     [Theory]
@@ -518,8 +534,8 @@ public class JobTests : SceneTest
         Enemy enemy = level.enemies[0];
         Follow camera = Level.Part("Camera", null, 5, 3).AddComponent<Follow>();
         camera.bullet = level.shell.gameObject;
-        camera.pos1 = camera.pos2 = level.player.transform;
-        Level.Part("FollowTarget", null, 0, 0, "Follow");
+        camera.pos1 = level.player.transform;
+        camera.pos2 = Level.Part("FollowTarget", null, 0, 0, "Follow").transform;   // nearer pos2: the shell turns once
         level.Frame();
         level.Aim(enemy.transform.position);
         level.player.Shoot();
@@ -532,7 +548,9 @@ public class JobTests : SceneTest
         Assert.True(Vector2.Distance(shell.position, level.player.posShoot.position) < 0.5f);
         Assert.Equal(Math.Atan2(barrel.y, barrel.x), Math.Atan2(velocity.y, velocity.x), 1);
         Assert.Equal(Math.Atan2(velocity.y, velocity.x) * 180 / Math.PI, shell.eulerAngles.z, 1);
+        Assert.Equal(-1, shell.localScale.x);
         for (int n = 0; n < 150 && enemy.currentHealth == 100; n++) level.Frame();
+        Assert.Equal(-1, shell.localScale.x);
         Assert.Equal(shell.position.y, camera.transform.position.y, 3);
         Assert.Equal(5, camera.transform.position.x);
         Assert.Equal(80, enemy.currentHealth);

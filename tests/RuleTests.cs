@@ -82,13 +82,16 @@ public class RuleTests : SceneTest
     }
 
     [Theory]
-    [InlineData(true, 2, "Level02")]
-    [InlineData(true, 10, "Level10")]
-    [InlineData(false, 3, "Level13")]
-    public void NextLevelNamesItsScene(bool basic, int current, string scene)
+    [InlineData(true, 2, false, "Level02")]
+    [InlineData(true, 10, false, "Level10")]
+    [InlineData(false, 3, false, "Level13")]
+    [InlineData(true, 10, true, "Level10")]      // a replay of the last level stays on it
+    [InlineData(false, 10, true, "Level20")]
+    public void NextLevelNamesItsScene(bool basic, int current, bool won, string scene)
     {
         Level level = basic ? Basic(current, 25) : Jet(current, 25);
         level.Frame();
+        if (won) Win(level);
         level.manager.Next_Level();
         Assert.Equal(scene, LoadingScreen.levelToLoad);
         Assert.True(LoadingScreen.loading);

@@ -15,16 +15,23 @@ namespace UnityEngine
 
         public void AddForce(Vector2 force, ForceMode2D mode) => velocity = velocity + force;
 
-        public void MovePosition(Vector2 position) => transform.position = new Vector3(position.x, position.y, transform.position.z);
+        bool moved;
+
+        public void MovePosition(Vector2 position)
+        {
+            transform.position = new Vector3(position.x, position.y, transform.position.z);
+            moved = true;
+        }
 
         // An object activated again starts at rest.
         internal override void Enable() => velocity = Vector2.zero;
 
-        // Under gravity, unless kinematic.
+        // By its velocity, under gravity unless kinematic; a body moved by MovePosition takes that move
+        // instead.
         internal void Step(float deltaTime)
         {
-            if (isKinematic) return;
-            velocity = velocity + Physics2D.gravity * deltaTime;
+            if (moved) { moved = false; return; }
+            if (!isKinematic) velocity = velocity + Physics2D.gravity * deltaTime;
             if ((constraints & RigidbodyConstraints2D.FreezePositionX) != 0) velocity.x = 0;
             transform.position = transform.position + (Vector3)(velocity * deltaTime);
         }
