@@ -163,7 +163,6 @@ public class Bullet : MonoBehaviour
             rb.velocity = Vector2.zero;
 
             bodyBullet.enabled = false;
-            bodyBullet.enabled = false;
 
             check = true;
             checkTimer = false;

@@ -265,7 +265,7 @@ public class Bullet_Enemy : MonoBehaviour {
         }
         else
         {
-            return Mathf.Atan2(rb.velocity.y, rb.velocity.x) * 180 / 3.1415926535f;
+            return Mathf.Atan2(rb.velocity.y, rb.velocity.x) * 180 / Mathf.PI;
         }
     }
 }

@@ -150,13 +150,13 @@ public class Enemy : MonoBehaviour {
     {
         // fill image Health
         if (currentHealth / 100 <= 1 - a)
-            a += Time.deltaTime * 1;
+            a += Time.deltaTime;
         else
             a = 1 - (currentHealth / 100);
            // The bar width is 1 - a, set on every step. a rises 1 per second while the bar shows
            // more than the real health, then snaps to it. At health 60 the bar eases from 1 to 0.6
            // over about 0.4 s.
-           holyMon[0].transform.localScale = Vector2.Scale(new Vector2(1- a, 1), new Vector2(1, 1)); 
+           holyMon[0].transform.localScale = new Vector2(1 - a, 1);
     }
 
     private void Damage(float damage)

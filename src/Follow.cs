@@ -62,8 +62,7 @@ public class Follow : MonoBehaviour
             }
         }
 
-        // Scaling by (1, 1) leaves (a, 1) unchanged, so this sets x scale to a and y to 1.
-        bullet.transform.localScale = Vector2.Scale(new Vector2(a, 1), new Vector2(1, 1));
+        bullet.transform.localScale = new Vector2(a, 1);
 
     }
 }

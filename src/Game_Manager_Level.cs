@@ -61,34 +61,34 @@ public class Game_Manager_Level : MonoBehaviour {
             switch (UI_Home.currentLever_Jet)
             {
                 case 1:
-                    timeJet = (50 + 0);
+                    timeJet = 50;
                     break;
                 case 2:
-                    timeJet = (50 + 15);
+                    timeJet = 65;
                     break;
                 case 3:
-                    timeJet = (30 + 0);
+                    timeJet = 30;
                     break;
                 case 4:
-                    timeJet = (40 + 15);
+                    timeJet = 55;
                     break;
                 case 5:
-                    timeJet = (50 + 0);
+                    timeJet = 50;
                     break;
                 case 6:
-                    timeJet = (80 + 0);
+                    timeJet = 80;
                     break;
                 case 7:
-                    timeJet = (25 + 0);
+                    timeJet = 25;
                     break;
                 case 8:
-                    timeJet = (50 + 0);
+                    timeJet = 50;
                     break;
                 case 9:
-                    timeJet = (40 + 0);
+                    timeJet = 40;
                     break;
                 case 10:
-                    timeJet = (80 + 0);
+                    timeJet = 80;
                     break;
                 default:
                     break;

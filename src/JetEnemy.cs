@@ -53,7 +53,7 @@ public class JetEnemy : MonoBehaviour
             gameObject.GetComponent<SpriteRenderer>().sprite = jetEnemyRevival;
         }
         // Flips the sprite to face the travel direction given by b.
-        transform.localScale = Vector2.Scale(new Vector2(b * -1, 1), new Vector2(1, 1));
+        transform.localScale = new Vector2(b * -1, 1);
     }
     void OnTriggerStay2D(Collider2D col)
     {

@@ -20,9 +20,9 @@ public class MainBoss : MonoBehaviour {
             holyMon[1].SetActive(false);
         // fill image Health
         if (enemy.currentHealth / 1000 <= 1 - a)
-            a += Time.deltaTime * 1;
+            a += Time.deltaTime;
         else
             a = 1 - (enemy.currentHealth / 1000);
-        holyMon[0].transform.localScale = Vector2.Scale(new Vector2(1 - a, 1), new Vector2(1, 1));
+        holyMon[0].transform.localScale = new Vector2(1 - a, 1);
     }
 }

@@ -5,8 +5,8 @@ public class ScaleCamera : MonoBehaviour
     void Awake()
     {
         float desiredWidth = 30;
-        float screen_ratio = (float)Screen.width / (float)Screen.height;
-        float target_ratio = (float)1280 / (float)800;
+        float screen_ratio = (float)Screen.width / Screen.height;
+        float target_ratio = 1280f / 800;
 
         if (screen_ratio >= target_ratio)
         {
