@@ -13,7 +13,7 @@ public class Bullet_Enemy : MonoBehaviour {
     private Rigidbody2D rb;                            // rigitbody 2D component
     private GameObject _enemy;                         // find enemy
     private Enemy enemy;
-    private float a;
+    private float enemyScaleX;
     enum Direction {Left,Right};
     private int enemy_in_Dir_player;
     private float timer;                              // time to bullet active boom 
@@ -26,7 +26,7 @@ public class Bullet_Enemy : MonoBehaviour {
 
     // Use this for initialization
     void Start () {
-        a = 1.0f;
+        enemyScaleX = 1.0f;
         // find component and object
         boomClip = GetComponent<AudioSource>();
         bodyBullet = GetComponent<SpriteRenderer>();
@@ -39,7 +39,7 @@ public class Bullet_Enemy : MonoBehaviour {
             _enemy = GameObject.FindGameObjectWithTag("Enemy1");
             enemy = _enemy.GetComponent<Enemy>();
             speed = enemy.speedBullet;
-            a = enemy.transform.localScale.x;
+            enemyScaleX = enemy.transform.localScale.x;
             // Ghi nho huong enemy
             if (enemy.enemy_in_Dir_Player == (int)Direction.Right)
                 enemy_in_Dir_player = (int)Direction.Right;
@@ -54,7 +54,7 @@ public class Bullet_Enemy : MonoBehaviour {
             _enemy = GameObject.FindGameObjectWithTag("Enemy2");
             enemy = _enemy.GetComponent<Enemy>();
             speed = enemy.speedBullet;
-            a = enemy.transform.localScale.x;
+            enemyScaleX = enemy.transform.localScale.x;
             // Ghi nho huong enemy
             if (enemy.enemy_in_Dir_Player == (int)Direction.Right)
                 enemy_in_Dir_player = (int)Direction.Right;
@@ -67,7 +67,7 @@ public class Bullet_Enemy : MonoBehaviour {
             _enemy = GameObject.FindGameObjectWithTag("Enemy3");
             enemy = _enemy.GetComponent<Enemy>();
             speed = enemy.speedBullet;
-            a = enemy.transform.localScale.x;
+            enemyScaleX = enemy.transform.localScale.x;
 
             // Ghi nho huong enemy
             if (enemy.enemy_in_Dir_Player == (int)Direction.Right)
@@ -81,7 +81,7 @@ public class Bullet_Enemy : MonoBehaviour {
             _enemy = GameObject.FindGameObjectWithTag("Enemy4");
             enemy = _enemy.GetComponent<Enemy>();
             speed = enemy.speedBullet;
-            a = enemy.transform.localScale.x;
+            enemyScaleX = enemy.transform.localScale.x;
 
             // Ghi nho huong enemy
             if (enemy.enemy_in_Dir_Player == (int)Direction.Right)
@@ -95,7 +95,7 @@ public class Bullet_Enemy : MonoBehaviour {
             _enemy = GameObject.FindGameObjectWithTag("Enemy5");
             enemy = _enemy.GetComponent<Enemy>();
             speed = enemy.speedBullet;
-            a = enemy.transform.localScale.x;
+            enemyScaleX = enemy.transform.localScale.x;
 
             // Ghi nho huong enemy
             if (enemy.enemy_in_Dir_Player == (int)Direction.Right)

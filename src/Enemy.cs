@@ -38,7 +38,7 @@ public class Enemy : MonoBehaviour {
     private float timer;                    // set time shoot bullet
     private Game_Manager_Level gameManagerLevel; 
     private bool down_CountEnemy;
-    private float a;
+    private float healthLost;
     private int dem = 0;
     private Player_Shoot player;
     // Use this for initialization
@@ -149,14 +149,14 @@ public class Enemy : MonoBehaviour {
     void FixedUpdate()
     {
         // fill image Health
-        if (currentHealth / 100 <= 1 - a)
-            a += Time.deltaTime;
+        if (currentHealth / 100 <= 1 - healthLost)
+            healthLost += Time.deltaTime;
         else
-            a = 1 - (currentHealth / 100);
-           // The bar width is 1 - a, set on every step. a rises 1 per second while the bar shows
-           // more than the real health, then snaps to it. At health 60 the bar eases from 1 to 0.6
-           // over about 0.4 s.
-           holyMon[0].transform.localScale = new Vector2(1 - a, 1);
+            healthLost = 1 - (currentHealth / 100);
+           // The bar width is 1 - healthLost, set on every step. healthLost rises 1 per second while
+           // the bar shows more than the real health, then snaps to it. At health 60 the bar eases from
+           // 1 to 0.6 over about 0.4 s.
+           holyMon[0].transform.localScale = new Vector2(1 - healthLost, 1);
     }
 
     private void Damage(float damage)

@@ -17,7 +17,7 @@ public class Follow : MonoBehaviour
 
     private float dis;
 
-    float a;
+    float direction;
     private void Awake()
     {
         pos3 = transform.position;
@@ -31,7 +31,7 @@ public class Follow : MonoBehaviour
         offset.y = 0;
         bullet1 = FindObjectOfType<Bullet>();
         follow = GameObject.FindGameObjectWithTag("Follow");
-        a = 1;
+        direction = 1;
 
         
     }
@@ -49,20 +49,20 @@ public class Follow : MonoBehaviour
         dis1 = Vector2.Distance(follow.transform.position, pos1.position);
         dis2 = Vector2.Distance(follow.transform.position, pos2.position);
 
-        // a flips once, when the x scale is exactly 1 or -1 and follow is nearer pos2.
-        if (dis1 > dis2 && a == 1)
+        // direction flips once, when the x scale is exactly 1 or -1 and follow is nearer pos2.
+        if (dis1 > dis2 && direction == 1)
         {
             if (bullet.transform.localScale.x == 1)
             {
-                a = -1;
+                direction = -1;
             }
             if (bullet.transform.localScale.x == -1)
             {
-                a = 1;
+                direction = 1;
             }
         }
 
-        bullet.transform.localScale = new Vector2(a, 1);
+        bullet.transform.localScale = new Vector2(direction, 1);
 
     }
 }

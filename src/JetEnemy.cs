@@ -9,7 +9,7 @@ public class JetEnemy : MonoBehaviour
     Vector3 offset;
     Rigidbody2D rb;
     float speed, timer, a;
-    int b = -1, c;
+    int directionX = -1, directionY;
     bool check = true;
     CuuTro cuuTro;
     CircleCollider2D circleCol;
@@ -27,9 +27,8 @@ public class JetEnemy : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        // b is horizontal direction, c vertical; normalizing keeps speed at 5 even while diving
-        // with c = -5.
-        offset.Set(b, c, 0);
+        // Normalizing keeps speed at 5 even while diving with directionY = -5.
+        offset.Set(directionX, directionY, 0);
         offset = offset.normalized * speed * Time.deltaTime;
         rb.MovePosition(transform.position + offset);
         if (!check)
@@ -43,8 +42,8 @@ public class JetEnemy : MonoBehaviour
             // Returns to the spawn point flying left, kinematic again and untouchable until the
             // next crash.
             transform.position = point1.position;
-            b = -1;
-            c = 0;
+            directionX = -1;
+            directionY = 0;
             rb.isKinematic = true;
             boom.SetActive(false);
             cuuTro.timer = 0;
@@ -52,31 +51,31 @@ public class JetEnemy : MonoBehaviour
             smoke.SetActive(false);
             gameObject.GetComponent<SpriteRenderer>().sprite = jetEnemyRevival;
         }
-        // Flips the sprite to face the travel direction given by b.
-        transform.localScale = new Vector2(b * -1, 1);
+        // Flips the sprite to face the travel direction given by directionX.
+        transform.localScale = new Vector2(directionX * -1, 1);
     }
     void OnTriggerStay2D(Collider2D col)
     {
-        // Reaching either edge hides the jet, reverses b for the next pass and restarts CuuTro's 2
-        // s respawn timer.
+        // Reaching either edge hides the jet, reverses directionX for the next pass and restarts
+        // CuuTro's 2 s respawn timer.
         if (col.gameObject.tag == "DestroyPlane")
         {
             gameObject.SetActive(false);
-            b = 1;
+            directionX = 1;
             cuuTro.timer = 0;
         }
         if (col.gameObject.tag == "ZenPlane")
         {
             gameObject.SetActive(false);
-            b = -1;
+            directionX = -1;
             cuuTro.timer = 0;
         }
-        // While a bullet overlaps, the jet turns dynamic and dives at c = -5 with smoke.
+        // While a bullet overlaps, the jet turns dynamic and dives at directionY = -5 with smoke.
         if (col.gameObject.tag == "Bullet")
         {
             gameObject.GetComponent<SpriteRenderer>().sprite = jetEnemyDie;
             rb.isKinematic = false;
-            c = -5;
+            directionY = -5;
             smoke.SetActive(true);
         }
     }
@@ -86,7 +85,7 @@ public class JetEnemy : MonoBehaviour
         {
             // Hitting ground stops the dive, shows the blast with its collider on, and starts the
             // reset timer.
-            c = 0;
+            directionY = 0;
             boom.SetActive(true);
             circleCol.enabled = true;
             check = false;

@@ -4,7 +4,7 @@ using UnityEngine;
 public class MainBoss : MonoBehaviour {
     public GameObject[] holyMon;  // HolyMom
     private Enemy enemy;
-    private float a;
+    private float healthLost;
     private void Start()
     {
         enemy = FindObjectOfType<Enemy>(); // find enemy
@@ -19,10 +19,10 @@ public class MainBoss : MonoBehaviour {
         if (enemy.currentHealth <= 0)
             holyMon[1].SetActive(false);
         // fill image Health
-        if (enemy.currentHealth / 1000 <= 1 - a)
-            a += Time.deltaTime;
+        if (enemy.currentHealth / 1000 <= 1 - healthLost)
+            healthLost += Time.deltaTime;
         else
-            a = 1 - (enemy.currentHealth / 1000);
-        holyMon[0].transform.localScale = new Vector2(1 - a, 1);
+            healthLost = 1 - (enemy.currentHealth / 1000);
+        holyMon[0].transform.localScale = new Vector2(1 - healthLost, 1);
     }
 }

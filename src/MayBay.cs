@@ -9,8 +9,8 @@ public class MayBay : MonoBehaviour
     Vector3 offset;
     float speed = 3, timer;
     Rigidbody2D rb;
-    float a;
-    int b;
+    float dropTime;
+    int direction;
     GameObject player;
     Player_Shoot player1;
     public AudioSource audi;
@@ -24,7 +24,7 @@ public class MayBay : MonoBehaviour
         rb = GetComponent<Rigidbody2D>();
         timer = 0;
         dem = 0;
-        b = -1;
+        direction = -1;
         player = GameObject.FindGameObjectWithTag("Player");
         player1 = FindObjectOfType<Player_Shoot>();
         uI_manager = FindObjectOfType<UI_Manager>();
@@ -55,20 +55,20 @@ public class MayBay : MonoBehaviour
             audi.enabled = false;
         }
 
-        offset.Set(b, 0, 0);
+        offset.Set(direction, 0, 0);
         offset = offset.normalized * speed * Time.deltaTime;
         rb.MovePosition(transform.position + offset);
         // The timer advances twice per frame, so it runs at double real time.
         timer += Time.deltaTime;
         // Flip by direction; the two 0.5 factors give a scale of 0.25.
-        transform.localScale = Vector2.Scale(new Vector2((b * -1) * 0.5f, 0.5f), new Vector2(0.5f, 0.5f));
+        transform.localScale = Vector2.Scale(new Vector2((direction * -1) * 0.5f, 0.5f), new Vector2(0.5f, 0.5f));
         timer += Time.deltaTime;
-        // A fresh random a each frame, so a drop happens when the timer falls within 0.1 of it
+        // A fresh random dropTime each frame, so a drop happens when the timer falls within 0.1 of it
         // while above the player.
-        a = Random.Range(0f, 1f);
+        dropTime = Random.Range(0f, 1f);
         if (transform.position.x > player.transform.position.x - 0.4f)
         {
-            if (transform.position.x < player.transform.position.x + 0.4f && timer >= a - 0.1f && timer <= a + 0.1f)
+            if (transform.position.x < player.transform.position.x + 0.4f && timer >= dropTime - 0.1f && timer <= dropTime + 0.1f)
             {
                 // Only list[1] is dropped here.
                 Instantiate(list[1], thaHang.position, thaHang.rotation);
@@ -88,14 +88,14 @@ public class MayBay : MonoBehaviour
         if (col.gameObject.tag == "DestroyPlane")
         {
             gameObject.SetActive(false);
-            b = 1;
+            direction = 1;
             timer = 0;
             uI_manager.play_Sound_MayBay = true;
         }
         if (col.gameObject.tag == "ZenPlane")
         {
             gameObject.SetActive(false);
-            b = -1;
+            direction = -1;
             timer = 0;
             uI_manager.play_Sound_MayBay = true;
         }

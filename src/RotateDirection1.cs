@@ -3,7 +3,7 @@ using UnityEngine;
 public class RotateDirection1 : MonoBehaviour
 {
 	private GameObject player;
-    private float a;
+    private float playerScaleX;
 
     private enum Direction { Left, Right };
     private Vector3 target;
@@ -14,7 +14,7 @@ public class RotateDirection1 : MonoBehaviour
 	void Awake ()
 	{
 		player = GameObject.FindGameObjectWithTag("Player");
-        a = player.transform.localScale.x;
+        playerScaleX = player.transform.localScale.x;
         CheckDirection();
     }
 	
