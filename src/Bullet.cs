@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Pooled shell: Retry launches it, and Retry2 resets its state and deactivates it for reuse.
+/// Pooled shell: Launch fires it, and ResetBullet resets its state and deactivates it for reuse.
 /// </summary>
 public class Bullet : MonoBehaviour
 {
@@ -82,7 +82,7 @@ public class Bullet : MonoBehaviour
 
                 check = true;
                 timer = 0;
-                Retry2();
+                ResetBullet();
                 bom = false;
 
             }
@@ -94,7 +94,7 @@ public class Bullet : MonoBehaviour
         // false.
         if (!player_Shoot.checkBullet && check == true)
         {
-            Retry();
+            Launch();
             check = false;
         }
 
@@ -102,7 +102,7 @@ public class Bullet : MonoBehaviour
         {
             if (timer2 >= 0.8f)
             {
-                Retry2();
+                ResetBullet();
             }
         }
     }
@@ -146,7 +146,7 @@ public class Bullet : MonoBehaviour
     {
         if(other.gameObject.tag == "Limit")
         {
-            Retry2();
+            ResetBullet();
         }
     }
     private void OnTriggerEnter2D(Collider2D other)
@@ -178,14 +178,14 @@ public class Bullet : MonoBehaviour
             }
         }
     }
-    private void Retry()
+    private void Launch()
     {
         speed = player_Shoot.speedBullet;
         // The impulse is the marker offset times speed, not normalized. An offset of (1, 0.5) at
         // speed 10 gives (10, 5).
         rb.AddForce(new Vector2(-player_Shoot.posShoot.transform.position.x + player_Shoot.posShootE_Dir.transform.position.x, -player_Shoot.posShoot.transform.position.y + player_Shoot.posShootE_Dir.transform.position.y) * speed, ForceMode2D.Impulse);
     }
-    private void Retry2()
+    private void ResetBullet()
     {
         // Decrements on every call, whichever path triggers the return.
         player_Shoot.out_bullet--;

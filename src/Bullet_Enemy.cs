@@ -2,8 +2,8 @@ using UnityEngine;
 
 /// <summary>
 /// Pooled enemy shell. Start binds it to the enemy whose tag matches its slot in bulletE: slot 0
-/// goes to "Enemy1", slot 4 to "Enemy5". Retry2 deactivates the object rather than destroying it,
-/// so the same shell can be fired again.
+/// goes to "Enemy1", slot 4 to "Enemy5". ResetBullet deactivates the object rather than destroying
+/// it, so the same shell can be fired again.
 /// </summary>
 public class Bullet_Enemy : MonoBehaviour {
     public GameObject boomHit;                         // bullet hitted the ground
@@ -153,14 +153,14 @@ public class Bullet_Enemy : MonoBehaviour {
         if (other.gameObject.tag == "Platform")
         {
             // On a ground hit, hide the sprite, show the blast and freeze physics. Setting
-            // checkTimer false starts the 0.9 s countdown that ends in Retry2.
+            // checkTimer false starts the 0.9 s countdown that ends in ResetBullet.
             bodyBullet.enabled = false;
             boomHit.SetActive(true);
             if(UI_Home.sound_On == 1 && soundEfectIsOn)
             {
                 AudioSource.PlayClipAtPoint(boomGround, Camera.main.transform.position);
                 // soundEfectIsOn keeps the blast sound to once per shot when several triggers fire
-                // before the reset. Retry2 turns it back on.
+                // before the reset. ResetBullet turns it back on.
                 soundEfectIsOn = false;
             }
             boomHit.SetActive(true);
@@ -193,7 +193,7 @@ public class Bullet_Enemy : MonoBehaviour {
     {
         // Leaving the "Limit" area resets the shell at once, without waiting for the timer.
         if (other.gameObject.tag == "Limit")
-            Retry2();
+            ResetBullet();
     }
 
     // rotate bullet
@@ -213,20 +213,20 @@ public class Bullet_Enemy : MonoBehaviour {
         // Enemy sets checkBullet false when it fires. The shell launches once and sets the flag
         // back, so the impulse is not added on every physics step.
         if (!enemy.checkBullet) {
-            Retry();
+            Launch();
             enemy.checkBullet = true;
         }
 
         if (timer >= 0.9f)
         {
-            Retry2();
+            ResetBullet();
         }
 
 
     }
 
     // bullet shoot
-    void Retry() {
+    void Launch() {
         transform.position = pos.transform.position;
         // Impulse along the posShoot→posShootE_Dir offset, scaled by speed. An offset of (1, 0.5)
         // at speed 70 gives (70, 35).
@@ -234,7 +234,7 @@ public class Bullet_Enemy : MonoBehaviour {
     }
 
     // set default bullet enemy in player
-    void Retry2()
+    void ResetBullet()
     {
         // Restores every flag changed on impact so the pooled object can be fired again.
         bodyBullet.enabled = true;

@@ -113,7 +113,7 @@ public class Enemy : MonoBehaviour {
             StartCoroutine(WaitTimeBoom());
             // The wreck stays visible for 4 s before the object is deactivated. The blast hides
             // after 0.5 s.
-            Invoke("Enblane_BodyEnemy", 4.0f);
+            Invoke("Disable_BodyEnemy", 4.0f);
             dem++;
         }
 
@@ -280,7 +280,7 @@ public class Enemy : MonoBehaviour {
         }
     }
 
-    void Enblane_BodyEnemy()
+    void Disable_BodyEnemy()
     {
         gameObject.SetActive(false);
     }
