@@ -135,15 +135,15 @@ public class Game_Manager_Level : MonoBehaviour {
                 // get percent of bullet last
                 percent_bulletPlayer_last = (player_Shoot.valueBullet * 100) / bulletPlayer_First;
 
-                // This branch runs when playing the furthest unlocked level (i =
-                // currentLever_Basic − 1). Its stars are saved under the key i + 1, and i is then
-                // advanced and saved.
-                if (UI_Home.i <= 10 && UI_Home.currentLever_Basic - 1 == UI_Home.i && UI_Home.level_Basic_isOpen && outGame == false)
+                // This branch runs when playing the furthest unlocked level (progress_Basic =
+                // currentLever_Basic − 1). Its stars are saved under the key progress_Basic + 1, and
+                // progress_Basic is then advanced and saved.
+                if (UI_Home.progress_Basic <= 10 && UI_Home.currentLever_Basic - 1 == UI_Home.progress_Basic && UI_Home.level_Basic_isOpen && outGame == false)
                 {
                     if (player_Shoot.valueBullet == 0)
                     {
                         count_Star = 1;
-                        PlayerPrefs.SetInt((UI_Home.i + 1).ToString(), count_Star);
+                        PlayerPrefs.SetInt((UI_Home.progress_Basic + 1).ToString(), count_Star);
                         Value_Coin = 10;
                     }
                     // These are separate ifs, not else-ifs. With 0 bullets the percentage is 0 and
@@ -152,26 +152,26 @@ public class Game_Manager_Level : MonoBehaviour {
                     if (percent_bulletPlayer_last <= 15f && player_Shoot.valueBullet > 0)
                     {
                         count_Star = 1;
-                        PlayerPrefs.SetInt((UI_Home.i + 1).ToString(), count_Star);
+                        PlayerPrefs.SetInt((UI_Home.progress_Basic + 1).ToString(), count_Star);
                         Value_Coin = 20;
                     }
                     if (percent_bulletPlayer_last <= 49f && percent_bulletPlayer_last > 15)
                     {
                         count_Star = 2;
-                        PlayerPrefs.SetInt((UI_Home.i + 1).ToString(), count_Star);
+                        PlayerPrefs.SetInt((UI_Home.progress_Basic + 1).ToString(), count_Star);
                         Value_Coin = 60;
                     }
                     if (percent_bulletPlayer_last > 49f)
                     {
                         count_Star = 3;
-                        PlayerPrefs.SetInt((UI_Home.i + 1).ToString(), count_Star);
+                        PlayerPrefs.SetInt((UI_Home.progress_Basic + 1).ToString(), count_Star);
                         Value_Coin = 100;
                     }
                     // Progress stops advancing at level 10.
                     if (UI_Home.currentLever_Basic < 10)
                     {
-                        UI_Home.i = UI_Home.i + 1;
-                        PlayerPrefs.SetInt("Level_Remember_Bassic1", UI_Home.i);
+                        UI_Home.progress_Basic = UI_Home.progress_Basic + 1;
+                        PlayerPrefs.SetInt("Level_Remember_Bassic1", UI_Home.progress_Basic);
                         UI_Home.currentLever_Basic = UI_Home.currentLever_Basic + 1;
                     }
                 }
@@ -213,39 +213,39 @@ public class Game_Manager_Level : MonoBehaviour {
             {
                 // get percent of bullet last
                 percent_time_last = (uI_Manager.timer2 * 100) / timeFirst;
-                if (UI_Home.e <= 10 && UI_Home.currentLever_Jet - 1 == UI_Home.e && UI_Home.level_Jet_isOpen && outGame == false)
+                if (UI_Home.progress_Jet <= 10 && UI_Home.currentLever_Jet - 1 == UI_Home.progress_Jet && UI_Home.level_Jet_isOpen && outGame == false)
                 {
 
                     if (player_Shoot.valueBullet == 0)
                     {
                         count_Star = 1;
-                        PlayerPrefs.SetInt("jet" + (UI_Home.e + 1).ToString(), count_Star);
+                        PlayerPrefs.SetInt("jet" + (UI_Home.progress_Jet + 1).ToString(), count_Star);
                         Value_Coin = 10;
                     }
                     if (percent_time_last <= 20 && player_Shoot.valueBullet > 0)
                     {             
                         count_Star = 1;
-                        PlayerPrefs.SetInt("jet" + (UI_Home.e + 1).ToString(), count_Star);        
+                        PlayerPrefs.SetInt("jet" + (UI_Home.progress_Jet + 1).ToString(), count_Star);        
                         Value_Coin = 20;
                     }
                     if (percent_time_last <= 60 && percent_time_last > 20)
                     {                                  
                         count_Star = 2;
-                        PlayerPrefs.SetInt("jet" + (UI_Home.e + 1).ToString(), count_Star);
+                        PlayerPrefs.SetInt("jet" + (UI_Home.progress_Jet + 1).ToString(), count_Star);
                         Value_Coin = 60;
                     }
                     if (percent_time_last > 60f)
                     {                      
                         count_Star = 3;
-                        PlayerPrefs.SetInt("jet" + (UI_Home.e + 1).ToString(), count_Star);
+                        PlayerPrefs.SetInt("jet" + (UI_Home.progress_Jet + 1).ToString(), count_Star);
                         Value_Coin = 100;
                     }
 
                     // number lever eq 10 => stop 
                     if (UI_Home.currentLever_Jet < 10)
                     {
-                        UI_Home.e = UI_Home.e + 1;
-                        PlayerPrefs.SetInt("Level_Remember_Jet", UI_Home.e);
+                        UI_Home.progress_Jet = UI_Home.progress_Jet + 1;
+                        PlayerPrefs.SetInt("Level_Remember_Jet", UI_Home.progress_Jet);
                         UI_Home.currentLever_Jet = UI_Home.currentLever_Jet + 1;                       
                     }
                 }

@@ -10,14 +10,14 @@ public class UI_Home : MonoBehaviour
     public static bool level_Jet_isOpen;        // timed levels : graded by time left
     public static int currentLever_Basic;       // level being played (1 - 10)
     public static int currentLever_Jet;
-    public static int i;                        // progress basic : furthest level is i + 1
-    public static int e;                        // progress jet
+    public static int progress_Basic;           // levels passed : the furthest open level is one more
+    public static int progress_Jet;
     public static int music_On = 1;             // 1 on, -1 off
     public static int sound_On = 1;
 
     private void Awake()
     {
-        i = PlayerPrefs.GetInt("Level_Remember_Bassic1");
-        e = PlayerPrefs.GetInt("Level_Remember_Jet");
+        progress_Basic = PlayerPrefs.GetInt("Level_Remember_Bassic1");
+        progress_Jet = PlayerPrefs.GetInt("Level_Remember_Jet");
     }
 }

@@ -32,10 +32,10 @@ public class JobTests : SceneTest
         Assert.Equal(1, AdsControl.Instance.asked);
         Assert.Equal(0, Time.timeScale);
 
-        UI_Home.i = 0;
+        UI_Home.progress_Basic = 0;
         new GameObject("UI_Home").AddComponent<UI_Home>();   // the home screen reads the progress back
         level.Frame();
-        Assert.Equal(1, UI_Home.i);
+        Assert.Equal(1, UI_Home.progress_Basic);
     }
 
     [Fact]

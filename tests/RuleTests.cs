@@ -33,7 +33,7 @@ public class RuleTests : SceneTest
         Level level = WinWithShellsLeft(Basic(1, 100), left);
         Assert.Equal(stars, PlayerPrefs.GetInt("1"));
         Assert.Equal(coins, level.manager.Value_Coin);
-        Assert.Equal(1, UI_Home.i);
+        Assert.Equal(1, UI_Home.progress_Basic);
     }
 
     [Theory]
@@ -43,13 +43,13 @@ public class RuleTests : SceneTest
     [InlineData(61, 2, 3, 100)]
     public void BasicReplayGradesByItsOwnRules(int left, int saved, int stars, int coins)
     {
-        UI_Home.i = 5;
+        UI_Home.progress_Basic = 5;
         PlayerPrefs.SetInt("3", saved);
         Level level = WinWithShellsLeft(Basic(3, 100), left);
         Assert.Equal(stars, PlayerPrefs.GetInt("3"));
         Assert.Equal(coins, level.manager.Value_Coin);
         Assert.Equal(4, UI_Home.currentLever_Basic);
-        Assert.Equal(5, UI_Home.i);
+        Assert.Equal(5, UI_Home.progress_Basic);
         Assert.Equal(0, PlayerPrefs.GetInt("Level_Remember_Bassic1"));
     }
 
@@ -70,7 +70,7 @@ public class RuleTests : SceneTest
     [Fact]
     public void TimedReplayKeepsABetterResult()
     {
-        UI_Home.e = 5;
+        UI_Home.progress_Jet = 5;
         PlayerPrefs.SetInt("jet2", 3);
         Level level = Jet(2, 25);
         level.Run(30);               // 35 of 65 s left: 2 stars
@@ -78,7 +78,7 @@ public class RuleTests : SceneTest
         Assert.Equal(60, level.manager.Value_Coin);
         Assert.Equal(3, PlayerPrefs.GetInt("jet2"));
         Assert.Equal(3, UI_Home.currentLever_Jet);
-        Assert.Equal(5, UI_Home.e);
+        Assert.Equal(5, UI_Home.progress_Jet);
     }
 
     [Theory]

@@ -11,7 +11,7 @@ public abstract class SceneTest
     {
         Engine.Reset();
         UI_Home.level_Basic_isOpen = UI_Home.level_Jet_isOpen = false;
-        UI_Home.currentLever_Basic = UI_Home.currentLever_Jet = UI_Home.i = UI_Home.e = 0;
+        UI_Home.currentLever_Basic = UI_Home.currentLever_Jet = UI_Home.progress_Basic = UI_Home.progress_Jet = 0;
         UI_Home.music_On = UI_Home.sound_On = 1;
         Game_Manager_Level.outGame = false;
         LoadingScreen.levelToLoad = null;
