@@ -1,4 +1,4 @@
-// The rules the jobs rest on: grading, scene names, the enemy tanks' aim and their shells' speed
+// The rules that play rests on: grading, scene names, the enemy tanks' aim and their shells' speed
 // zones, and the branches of losing, blasts and wrecks.
 using System;
 using System.Collections.Generic;

@@ -1,5 +1,5 @@
-// One short test a job of the game (../shared/jobs.md), through the game's scripts wired as a level
-// wires them.
+// One short test for each thing the game offers a player, through the game's scripts wired as a
+// level wires them.
 using System;
 using Object = UnityEngine.Object;
 using System.Collections.Generic;
@@ -7,10 +7,10 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
 
-public class JobTests : SceneTest
+public class PlayTests : SceneTest
 {
     [Fact]
-    public void Job01_WinABasicLevel()
+    public void WinABasicLevel()
     {
         Level level = Basic(1, 25);
         level.Frame();
@@ -39,7 +39,7 @@ public class JobTests : SceneTest
     }
 
     [Fact]
-    public void Job02_WinATimedLevel()
+    public void WinATimedLevel()
     {
         Level level = Jet(1, 25);
         level.Run(10);
@@ -60,7 +60,7 @@ public class JobTests : SceneTest
     }
 
     [Fact]
-    public void Job03_Lose()
+    public void Lose()
     {
         Level level = Basic(1, 1);
         level.Frame();
@@ -75,7 +75,7 @@ public class JobTests : SceneTest
     }
 
     [Fact]
-    public void Job04_GoToTheNextLevel()
+    public void GoToTheNextLevel()
     {
         Level level = Basic(2, 25);
         level.Frame();
@@ -94,7 +94,7 @@ public class JobTests : SceneTest
     }
 
     [Fact]
-    public void Job06_EnemyTanksFightBack()
+    public void EnemyTanksFightBack()
     {
         Level level = Basic(1, 25);
         Enemy enemy = level.enemies[0];
@@ -119,7 +119,7 @@ public class JobTests : SceneTest
     }
 
     [Fact]
-    public void Job07_EnemyShells()
+    public void EnemyShells()
     {
         Level level = Basic(1, 25);
         level.enemies[0].transform.position = new Vector3(4.2f, 0.5f, 0);
@@ -166,7 +166,7 @@ public class JobTests : SceneTest
     static GameObject Edge(string tag = "DestroyPlane", float x = -30) => Level.Part("Edge", null, x, 6, tag).AddComponent<BoxCollider2D>().gameObject;
 
     [Fact]
-    public void Job08_EnemyJet()
+    public void EnemyJet()
     {
         Level level = Basic(1, 25);
         GameObject jet = Plane("JetEnemy", 10, 8);
@@ -218,7 +218,7 @@ public class JobTests : SceneTest
     }
 
     [Fact]
-    public void Job09_Bomber()
+    public void Bomber()
     {
         Level level = Jet(3, 25);
         GameObject bomber = Plane("PhanLuc", 15, 8);
@@ -256,7 +256,7 @@ public class JobTests : SceneTest
     }
 
     [Fact]
-    public void Job10_SupplyPlaneAndCrates()
+    public void SupplyPlaneAndCrates()
     {
         Level level = Basic(1, 15);
         GameObject plane = Plane("MayBay", 3, 6);
@@ -306,7 +306,7 @@ public class JobTests : SceneTest
     }
 
     [Fact]
-    public void Job11_Boss()
+    public void Boss()
     {
         // Built first, so that MainBoss finds the boss's Enemy before the level's.
         GameObject boss = Level.Part("Boss", null, 30, 0.5f, "Untagged", false);
@@ -346,7 +346,7 @@ public class JobTests : SceneTest
     }
 
     [Fact]
-    public void Job12_BarrelsAndCrates()
+    public void BarrelsAndCrates()
     {
         GameObject shell = Level.Part("Bullet", null, 0, 0, "Bullet");
         shell.AddComponent<CircleCollider2D>();
@@ -396,7 +396,7 @@ public class JobTests : SceneTest
     [Theory]
     [InlineData(1024, 768, 4, 8, 0.19f, 0.55f)]         // narrower than 16:10; a level with the larger graphic
     [InlineData(1280, 800, 2, 800 / 4 / 30f, 0.13f, 0.75f)]
-    public void Job13_ScreenFit(int width, int height, int number, float size, float tall, float wide)
+    public void ScreenFit(int width, int height, int number, float size, float tall, float wide)
     {
         Engine.SetScreen(width, height);
         GameObject camera = Level.Part("Main Camera", null, 0, 0, "MainCamera");
@@ -416,7 +416,7 @@ public class JobTests : SceneTest
     }
 
     [Fact]
-    public void Job14_FaceTheWayItMoves()
+    public void FaceTheWayItMoves()
     {
         Level.Part("Player", null, 0, 0, "Player");
         Transform rocket = Level.Part("Rocket", null, 2, 0).transform;
@@ -431,7 +431,7 @@ public class JobTests : SceneTest
     }
 
     [Fact]
-    public void Job15_FirstRunHintAndGunLimit()
+    public void FirstRunHintAndGunLimit()
     {
         Level level = Basic(1, 25);
         GameObject hint = Level.Part("Hint", null, 0, 0);
@@ -459,7 +459,7 @@ public class JobTests : SceneTest
     }
 
     [Fact]
-    public void Job16_Effects()
+    public void Effects()
     {
         Transform spinner = Level.Part("Spin", null, 0, 0).transform;
         spinner.gameObject.AddComponent<CFX2_AutoRotate>();
@@ -511,7 +511,7 @@ public class JobTests : SceneTest
     }
 
     [Fact]
-    public void Job17_MusicAndSoundSettings()
+    public void MusicAndSoundSettings()
     {
         UI_Home.music_On = UI_Home.sound_On = -1;
         Level level = Basic(1, 25);
@@ -528,7 +528,7 @@ public class JobTests : SceneTest
     }
 
     [Fact]
-    public void Job05_FireAShell()
+    public void FireAShell()
     {
         Level level = Basic(1, 25);
         Enemy enemy = level.enemies[0];
