@@ -12,14 +12,14 @@ public class ReSize : MonoBehaviour {
             UI_Home.currentLever_Jet == 7 || UI_Home.currentLever_Jet == 8 || UI_Home.currentLever_Jet == 9 ||
             UI_Home.currentLever_Jet == 10)
         {
-            float cameraHeight1 = Camera.main.orthographicSize * 0.19f;
-            float cameraWidth1 = cameraHeight1 * Screen.width / Screen.height;
-            transform.localScale = new Vector3(cameraWidth1 * 0.55f, cameraHeight1, transform.localScale.z);
+            float cameraHeight = Camera.main.orthographicSize * 0.19f;
+            float cameraWidth = cameraHeight * Screen.width / Screen.height;
+            transform.localScale = new Vector3(cameraWidth * 0.55f, cameraHeight, transform.localScale.z);
         } else
         {
-            float cameraHeight2 = Camera.main.orthographicSize * 0.13f;
-            float cameraWidth2 = cameraHeight2 * Screen.width / Screen.height;
-            transform.localScale = new Vector3(cameraWidth2 * 0.75f, cameraHeight2, transform.localScale.z); 
+            float cameraHeight = Camera.main.orthographicSize * 0.13f;
+            float cameraWidth = cameraHeight * Screen.width / Screen.height;
+            transform.localScale = new Vector3(cameraWidth * 0.75f, cameraHeight, transform.localScale.z); 
         }
 	}
 }
